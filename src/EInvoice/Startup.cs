@@ -1,29 +1,31 @@
-using Microsoft.Owin;
-using Microsoft.Owin.Security.Cookies;
-using Owin;
+using eInvoice.Models;
+using Microsoft.AspNetCore.Builder;
+using Microsoft.Extensions.Configuration;
+using Microsoft.Extensions.DependencyInjection;
 
-namespace EInvoice
+namespace eInvoice
 {
+    /// <summary>
+    /// Start class of the local web host that serves the CUI page.
+    /// </summary>
     public class Startup
     {
-        // For more information on configuring authentication, please visit https://go.microsoft.com/fwlink/?LinkId=301864
-        public void ConfigureAuth(IAppBuilder app)
+        public Startup(IConfiguration configuration)
         {
-            // Unauthenticated requests to protected actions are redirected to /Account/Login. The
-            // cookie type name must match the one used when signing in.
-            app.UseCookieAuthentication(new CookieAuthenticationOptions
-            {
-                AuthenticationType = "ApplicationCookie",
-                LoginPath = new PathString("/Account/Login")
-            });
-            // Registers a separate cookie for external sign-in, independent of the application
-            // cookie.
-            app.UseExternalSignInCookie("ExternalCookie");
-
+            Configuration = configuration;
         }
-        public void Configuration(IAppBuilder app)
+
+        public IConfiguration Configuration { get; }
+
+        public void ConfigureServices(IServiceCollection services)
         {
-            ConfigureAuth(app);
+            services.Configure<AppConfig>(Configuration.GetSection("AppConfig"));
+            services.AddMvc();
+        }
+
+        public void Configure(IApplicationBuilder app)
+        {
+            app.UseMvc(routes => routes.MapRoute("default", "{controller=Home}/{action=Index}/{id?}"));
         }
     }
 }

@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using System.Text.Json;
+using System.Threading.Tasks;
 using System.Xml.Serialization;
 using eInvoice.Models;
 
