@@ -4,6 +4,7 @@ set -o pipefail
 cd "$(dirname "$0")"
 export MONO_IOMAP=all
 dotnet build EInvoice.slnx -nologo -v q || exit 1
+./start-web.sh --fresh || exit 1
 PACKAGES="${NUGET_PACKAGES:-$HOME/.nuget/packages}"
 OUT=$(mktemp)
 xvfb-run -a mono "$PACKAGES/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" \

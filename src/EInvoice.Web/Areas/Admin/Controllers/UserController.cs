@@ -14,13 +14,13 @@ namespace EInvoice.Areas.Admin.Controllers
     public class UserController : Controller
     {
         IUser iUser;
-        IInvoice iInvoice;
+        ICompanyMaster iCompanyMaster;
         public UserController()
         {
             try
             {
                 iUser = new UserRepository();
-                iInvoice = new InvoiceRepository();
+                iCompanyMaster = new CompanyMasterRepository();
             }
             catch (Exception ex)
             {
@@ -323,7 +323,7 @@ namespace EInvoice.Areas.Admin.Controllers
         private SelectList GetCompanyData(string[] selectedValue)
         {
                 
-            var companyList = iInvoice.GetCompanyData(null);          
+            var companyList = iCompanyMaster.GetCompanyMaster(new CompanyMasterVM { IsPagingRequired = false }).ToList();          
             var selectedParty = new List<SelectListItem> { new SelectListItem { Text = "-- Select --", Value = "" } };
             companyList.ForEach(item =>
             {
