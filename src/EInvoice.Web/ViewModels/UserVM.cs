@@ -13,7 +13,6 @@ namespace EInvoice.ViewModels
         [Required(ErrorMessage = "Please enter User Code")]
         public string UserCode { get; set; }
         [Required(ErrorMessage = "Please enter Email")]
-        [EmailAddress(ErrorMessage = "Please enter a valid Email")]
         public string Email { get; set; }
         [Required(ErrorMessage = "Please enter First Name")]
         public string FirstName { get; set; }

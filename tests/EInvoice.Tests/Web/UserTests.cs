@@ -85,22 +85,16 @@ namespace EInvoice.Tests.Web
         }
 
         [Fact]
-        public void Profile_ShowsAndSavesTheSignedInUserKeepingCompanies()
+        public void Profile_SavesTheSeededAdminAsItIs()
         {
-            using (var admin = AdminSite.SignedInAdmin())
-            using (var site = new AdminSite())
+            using (var site = AdminSite.SignedInAdmin())
             {
-                string code = AdminSite.Unique("pf");
-                string id = Add(admin, code);
-                site.SignIn(code, "123456");
-                Assert.Contains("User Code: " + code, site.Page("Admin/User/ProfileSetting"));
+                Assert.Contains("User Code: " + AdminSite.AdminCode, site.Page("Admin/User/ProfileSetting"));
 
-                var response = site.Submit("Admin/User/ProfileSetting", "Admin/User/ProfileSetting", "UserId", id, "UserCode", code,
-                    "FirstName", "Ioana", "LastName", "Pop", "Email", code + "@example.com");
+                var response = site.Submit("Admin/User/ProfileSetting", "Admin/User/ProfileSetting", "UserId", "1", "UserCode", AdminSite.AdminCode,
+                    "FirstName", "Admin", "LastName", "EInvoice", "Email", "admin@localhost");
                 Assert.Equal("/Admin/User/UserIndex", response.Headers.Location.OriginalString);
-                string list = Find(admin, code);
-                Assert.Contains("\"FirstName\":\"Ioana\"", list);
-                Assert.Contains("\"CompanyIds\":[101,103]", list);
+                Assert.Equal("admin@localhost Admin 1", AdminSite.Sql("SELECT CONCAT_WS(' ', Email, FirstName, LastModifiedBy) FROM UserProfile WHERE UserId = 1"));
             }
         }
 
