@@ -51,9 +51,9 @@ namespace EInvoice
                     Application.Run(svcProvider.GetRequiredService<EInvoiceForm>());
                     
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
-
+                    svcProvider.GetRequiredService<ILogger<EInvoiceForm>>().LogError(ex, "The application stopped on an error");
                 }
             }
         }

@@ -87,9 +87,8 @@ namespace EgyptianIntegService
                 {
                     ok = await CallPack(_logger,CurrentPath, ExportFlag, UserInfoobj);
 
-                    // CallPack's result is not checked here, so the history file is written even
-                    // if CallPack only logged errors.
-                    JsonFileHandeling.Write(_logger,ExportFlag, EgyptHistoryFilePath, SynchTimeInfoObj);
+                    // A failed CallPack writes flag 2, as the catch below does.
+                    JsonFileHandeling.Write(_logger,ok ? ExportFlag : 2, EgyptHistoryFilePath, SynchTimeInfoObj);
                 }
                 #endregion
 
@@ -111,7 +110,7 @@ namespace EgyptianIntegService
         // Run EGypt 
         public static async Task<bool> CallPack(Microsoft.Extensions.Logging.ILogger _logger, string CurrentPath, int Flag,UserInfoDTO UserInfoobj)
         {
-            // This is never set to false, so CallPack always returns true.
+            // This is set to false when the run fails with an exception.
             bool ok = true;
             string connetionString = "";
             SqlConnection connection = null;
@@ -194,7 +193,8 @@ namespace EgyptianIntegService
             catch (Exception ex)
             {
                 _logger.LogError("ejept CallPack" + ex.Message);
-                connection.Close();
+                connection?.Close();
+                ok = false;
 
             }
             return ok;

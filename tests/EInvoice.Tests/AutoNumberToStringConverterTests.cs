@@ -1,4 +1,5 @@
 using eInvoice.Models;
+using System.Globalization;
 using System.Text.Json;
 using Xunit;
 
@@ -23,7 +24,22 @@ namespace EInvoice.Tests
         {
             Assert.Equal("1234567890123", Read("1234567890123"));
             Assert.Equal("ABC", Read("\"ABC\""));
-            Assert.Equal(1.5.ToString(), Read("1.5"));
+            Assert.Equal("1.5", Read("1.5"));
+        }
+
+        [Fact]
+        public void Read_FractionKeepsItsPointUnderACommaCulture()
+        {
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                Assert.Equal("1.5", Read("1.5"));
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
         }
 
         [Fact]

@@ -37,8 +37,8 @@ namespace EInvoice.Repository
 
                 List<ViewModels.ASNResponseVM> list = new List<ViewModels.ASNResponseVM>();
                 // Null text columns become empty strings and a null IsSuccess becomes false, so
-                // views never see nulls there. A row with a null CreatedByDate throws on its
-                // format step.
+                // views never see nulls there. A row with a null CreatedByDate gets an empty
+                // CreatedDateFormated.
                 foreach (Models.ASNResponseGet_Result itm in result)
                 {
                     list.Add(new ViewModels.ASNResponseVM
@@ -54,7 +54,7 @@ namespace EInvoice.Repository
                         InvoiceDate = itm.InvoiceDate,
                         CompCode = itm.CompCode,
                         CreatedByDate = itm.CreatedByDate,
-                        CreatedDateFormated = itm.CreatedByDate.Value.ToString("dd/MM/yyyy HH:mm"),
+                        CreatedDateFormated = itm.CreatedByDate?.ToString("dd/MM/yyyy HH:mm") ?? string.Empty,
                         TotalPageCount = Convert.ToInt32(totalPage.Value),
                         TotalRecords = Convert.ToInt32(totalRecord.Value)
                     });

@@ -1,8 +1,11 @@
 // Fills a table from a list action that reads DataTables-style form fields (draw, start, length,
 // search[value], order[0][column], order[0][dir], columns[i][name]) and answers { draw, recordsTotal, data }.
+// Posts the fields, with the page's anti-forgery token, and hands the JSON answer to done.
 function post(url, fields, done) {
     var body = new URLSearchParams();
     for (var name in fields) body.append(name, fields[name]);
+    var token = document.querySelector("input[name=__RequestVerificationToken]");
+    if (token) body.append(token.name, token.value);
     fetch(url, { method: "POST", body: body, credentials: "same-origin" })
         .then(function (response) { return response.json(); })
         .then(done);

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Text.Json;
 using System.Text.Json.Serialization;
 
@@ -27,7 +28,7 @@ namespace eInvoice.Models
                 }
                 else
                 {
-                    return reader.GetDouble().ToString();
+                    return reader.GetDouble().ToString(CultureInfo.InvariantCulture);
                 }
             }
 

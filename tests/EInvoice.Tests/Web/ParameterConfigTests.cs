@@ -87,23 +87,29 @@ namespace EInvoice.Tests.Web
         }
 
         [Fact]
-        public void Edit_MissingIdGoesToAddAndUnknownIdShowsAnEmptyForm()
+        public void Edit_MissingIdGoesToAddAndUnknownIdToTheList()
         {
             using (var site = AdminSite.SignedInAdmin())
             {
                 Assert.Equal("/Admin/ParameterConfig/AddParameterConfig", site.Get("Admin/ParameterConfig/EditParameterConfig").Headers.Location.OriginalString);
-                Assert.Contains("id=\"ParameterName\" name=\"ParameterName\" type=\"text\" value=\"\"", site.Page("Admin/ParameterConfig/EditParameterConfig/999999"));
+                Assert.Equal("/Admin/ParameterConfig/ParameterConfigIndex", site.Get("Admin/ParameterConfig/EditParameterConfig/999999").Headers.Location.OriginalString);
             }
         }
 
         [Fact]
-        public void Delete_AnswersTrueAndTheParameterIsGone()
+        public void Delete_OnlyASignedInPostWithItsTokenDeletes()
         {
             using (var site = AdminSite.SignedInAdmin())
+            using (var signedOut = new AdminSite())
             {
                 string tag = AdminSite.Unique("del");
                 Add(site, tag, "1");
-                Assert.Equal("true", AdminSite.Text(site.Post("Admin/ParameterConfig/DeleteParameterConfig", "parameterConfigID", SridOf(site, tag))));
+                string srid = SridOf(site, tag);
+                Assert.Equal("false", AdminSite.Text(signedOut.Submit("Account/Login", "Admin/ParameterConfig/DeleteParameterConfig", "parameterConfigID", srid)));
+                Assert.Equal(HttpStatusCode.NotFound, site.Get("Admin/ParameterConfig/DeleteParameterConfig?parameterConfigID=" + srid).StatusCode);
+                Assert.Equal(HttpStatusCode.InternalServerError, site.Post("Admin/ParameterConfig/DeleteParameterConfig", "parameterConfigID", srid).StatusCode);
+                Assert.Equal(srid, SridOf(site, tag));
+                Assert.Equal("true", AdminSite.Text(site.Submit("Admin/ParameterConfig/ParameterConfigIndex", "Admin/ParameterConfig/DeleteParameterConfig", "parameterConfigID", srid)));
                 Assert.Contains("\"recordsTotal\":0", site.List(ListPath, 0, 10, tag, "ParameterName", "asc"));
             }
         }

@@ -12,7 +12,8 @@ namespace EInvoice.Tests.Web
             using (var site = new AdminSite())
             {
                 foreach (string path in new[] { "Admin/User/UserIndex", "Admin/User/AddUser", "Admin/User/EditUser/1", "Admin/User/ProfileSetting",
-                    "Admin/User/ChangePassword", "Admin/ParameterConfig/ParameterConfigIndex", "Admin/ParameterConfig/AddParameterConfig", "Admin/ParameterConfig/EditParameterConfig/1" })
+                    "Admin/User/ChangePassword", "Admin/ParameterConfig/ParameterConfigIndex", "Admin/ParameterConfig/AddParameterConfig", "Admin/ParameterConfig/EditParameterConfig/1",
+                    "Admin/User/GetUser", "Admin/ParameterConfig/GetParameterConfig" })
                 {
                     var response = site.Get(path);
                     Assert.Equal(HttpStatusCode.Found, response.StatusCode);
@@ -51,7 +52,7 @@ namespace EInvoice.Tests.Web
         {
             using (var site = AdminSite.SignedInAdmin())
             {
-                var response = site.Get("Admin/ParameterConfig/DeleteParameterConfig");
+                var response = site.Submit("Admin/ParameterConfig/ParameterConfigIndex", "Admin/ParameterConfig/DeleteParameterConfig");
                 Assert.Equal(HttpStatusCode.InternalServerError, response.StatusCode);
                 Assert.Contains("An error occurred while processing your request.", AdminSite.Text(response));
             }

@@ -22,6 +22,9 @@ namespace EInvoice.Tests.Web
 
         static string Find(AdminSite site, string search) => site.List(ListPath, 0, 10, search, "UserCode", "asc");
 
+        static string MailedPassword(string userCode) => WebUtility.HtmlDecode(Directory.GetFiles("/tmp/einvoice-web/mail", "*.eml").Select(File.ReadAllText)
+            .Select(mail => Regex.Match(mail, "User code: " + userCode + "<br />.*Password: (.*?)<br />").Groups[1].Value).Single(password => password != ""));
+
         [Fact]
         public void List_HasOnlyUsersOfTheUserRolePagedAndSearched()
         {
@@ -50,6 +53,15 @@ namespace EInvoice.Tests.Web
                 string token = AdminSite.Sql("SELECT ConfirmationToken FROM webpages_Membership WHERE UserId = " + id);
                 Assert.Contains(Directory.GetFiles("/tmp/einvoice-web/mail", "*.eml").Select(File.ReadAllText),
                     mail => mail.Contains("User code: " + code + "<br />") && mail.Contains(token));
+                string password = MailedPassword(code);
+                Add(site, code + "b");
+                Assert.NotEqual(password, MailedPassword(code + "b"));
+                Assert.NotEqual(password, AdminSite.Sql("SELECT Password FROM UserProfile WHERE UserId = " + id));
+                using (var user = new AdminSite())
+                {
+                    Assert.Equal(HttpStatusCode.OK, user.SignIn(code, "123456").StatusCode);
+                    Assert.Equal(HttpStatusCode.Found, user.SignIn(code, password).StatusCode);
+                }
             }
         }
 
@@ -105,9 +117,14 @@ namespace EInvoice.Tests.Web
             {
                 string code = AdminSite.Unique("ac");
                 string id = Add(site, code);
-                Assert.Equal("true", AdminSite.Text(site.Post("Admin/User/ActiveDeactiveUser", "UserId", id, "IsActive", "false")));
+                using (var signedOut = new AdminSite())
+                    Assert.Equal("false", AdminSite.Text(signedOut.Submit("Account/Login", "Admin/User/ActiveDeactiveUser", "UserId", id, "IsActive", "false")));
+                Assert.Equal(HttpStatusCode.NotFound, site.Get("Admin/User/ActiveDeactiveUser?UserId=" + id + "&IsActive=false").StatusCode);
+                Assert.Equal(HttpStatusCode.InternalServerError, site.Post("Admin/User/ActiveDeactiveUser", "UserId", id, "IsActive", "false").StatusCode);
+                Assert.Contains("\"IsActive\":true", Find(site, code));
+                Assert.Equal("true", AdminSite.Text(site.Submit("Admin/User/UserIndex", "Admin/User/ActiveDeactiveUser", "UserId", id, "IsActive", "false")));
                 Assert.Contains("\"IsActive\":false", Find(site, code));
-                site.Post("Admin/User/ActiveDeactiveUser", "UserId", id, "IsActive", "true");
+                site.Submit("Admin/User/UserIndex", "Admin/User/ActiveDeactiveUser", "UserId", id, "IsActive", "true");
                 Assert.Contains("\"IsActive\":true", Find(site, code));
             }
         }
@@ -119,7 +136,12 @@ namespace EInvoice.Tests.Web
             {
                 string code = AdminSite.Unique("dl");
                 string id = Add(site, code);
-                Assert.Equal("true", AdminSite.Text(site.Post("Admin/User/DeleteUser", "userID", id)));
+                using (var signedOut = new AdminSite())
+                    Assert.Equal("false", AdminSite.Text(signedOut.Submit("Account/Login", "Admin/User/DeleteUser", "userID", id)));
+                Assert.Equal(HttpStatusCode.NotFound, site.Get("Admin/User/DeleteUser?userID=" + id).StatusCode);
+                Assert.Equal(HttpStatusCode.InternalServerError, site.Post("Admin/User/DeleteUser", "userID", id).StatusCode);
+                Assert.Contains("\"UserCode\":\"" + code + "\"", Find(site, code));
+                Assert.Equal("true", AdminSite.Text(site.Submit("Admin/User/UserIndex", "Admin/User/DeleteUser", "userID", id)));
                 Assert.Contains("\"recordsTotal\":0", Find(site, code));
                 Assert.Equal("0", AdminSite.Sql("SELECT (SELECT COUNT(*) FROM UserProfile WHERE UserId = " + id + ") + (SELECT COUNT(*) FROM webpages_Membership WHERE UserId = " + id
                     + ") + (SELECT COUNT(*) FROM webpages_UsersInRoles WHERE UserId = " + id + ") + (SELECT COUNT(*) FROM UserCompany WHERE UserId = " + id + ")"));
@@ -133,15 +155,17 @@ namespace EInvoice.Tests.Web
             using (var site = new AdminSite())
             {
                 string code = AdminSite.Unique("pw");
-                Add(admin, code);
-                site.SignIn(code, "123456");
+                string id = Add(admin, code);
+                string password = MailedPassword(code);
+                site.SignIn(code, password);
                 Assert.Contains("<h1>Change password</h1>", site.Page("Admin/User/ChangePassword"));
                 Assert.Equal("false", AdminSite.Text(site.Post("Admin/User/ChangePassword", "OldPassword", "nope", "NewPassword", "Secret#1")));
-                Assert.Equal("true", AdminSite.Text(site.Post("Admin/User/ChangePassword", "OldPassword", "123456", "NewPassword", "Secret#1")));
+                Assert.Equal("true", AdminSite.Text(site.Post("Admin/User/ChangePassword", "OldPassword", password, "NewPassword", "Secret#1")));
+                Assert.NotEqual("Secret#1", AdminSite.Sql("SELECT Password FROM UserProfile WHERE UserId = " + id));
 
                 using (var again = new AdminSite())
                 {
-                    Assert.Equal(HttpStatusCode.OK, again.SignIn(code, "123456").StatusCode);
+                    Assert.Equal(HttpStatusCode.OK, again.SignIn(code, password).StatusCode);
                     Assert.Equal(HttpStatusCode.Found, again.SignIn(code, "Secret#1").StatusCode);
                 }
             }

@@ -64,6 +64,7 @@ namespace EInvoice.Areas.Admin.Controllers
             catch (Exception ex)
             {
                 Utility.WriteLog(string.Format("Error while view login page of Admin (External) \n Error : {0}", ex.ToString()));
+                return RedirectToAction("ParameterConfigIndex");
             }
             return View(parameterConfig);
         }
@@ -90,6 +91,10 @@ namespace EInvoice.Areas.Admin.Controllers
         [ValidateAntiForgeryToken]
         public ActionResult AddParameterConfig(ParameterConfigVM parameterConfig)
         {
+            if (Utility.UserCode == null || string.IsNullOrEmpty(Utility.UserCode.ToString()))
+            {
+                return RedirectToAction("../../Account/Login");
+            }
             try
             {
                 if (ModelState.IsValid)
@@ -109,6 +114,10 @@ namespace EInvoice.Areas.Admin.Controllers
        
         public ActionResult GetParameterConfig(ParameterConfigVM parameterConfig)
         {
+            if (Utility.UserCode == null || string.IsNullOrEmpty(Utility.UserCode.ToString()))
+            {
+                return RedirectToAction("../../Account/Login");
+            }
             JsonResult jsonResult = new JsonResult();
             try
             {
@@ -136,11 +145,17 @@ namespace EInvoice.Areas.Admin.Controllers
             return jsonResult;
         }
 
+        [HttpPost]
+        [ValidateAntiForgeryToken]
         public JsonResult DeleteParameterConfig(int parameterConfigID)
         {
             bool isSuccess = false;
             try
             {
+                if (Utility.UserCode == null || string.IsNullOrEmpty(Utility.UserCode.ToString()))
+                {
+                    return Json(isSuccess);
+                }
                 ParameterConfigVM parameterConfig = new ParameterConfigVM { SRID = parameterConfigID };
                 isSuccess = iParameterConfig.DeleteParameterConfig(parameterConfig);
                 return Json(isSuccess);
@@ -156,6 +171,10 @@ namespace EInvoice.Areas.Admin.Controllers
         [ValidateAntiForgeryToken]
         public ActionResult EditParameterConfig(ParameterConfigVM parameterConfig)
         {
+            if (Utility.UserCode == null || string.IsNullOrEmpty(Utility.UserCode.ToString()))
+            {
+                return RedirectToAction("../../Account/Login");
+            }
             try
             {
                 if (ModelState.IsValid)

@@ -71,6 +71,7 @@ namespace EInvoice.Areas.Admin.Controllers
             catch (Exception ex)
             {
                 Utility.WriteLog(string.Format("Error while view login page of Admin (External) \n Error : {0}", ex.ToString()));
+                return RedirectToAction("UserIndex");
             }
             return View(user);
         }
@@ -97,6 +98,10 @@ namespace EInvoice.Areas.Admin.Controllers
         [ValidateAntiForgeryToken]
         public ActionResult ProfileSetting(UserVM user)
         {
+            if (Utility.UserCode == null || string.IsNullOrEmpty(Utility.UserCode.ToString()))
+            {
+                return RedirectToAction("../../Account/Login");
+            }
             try
             {
                 if (ModelState.IsValid)
@@ -136,6 +141,10 @@ namespace EInvoice.Areas.Admin.Controllers
         [ValidateAntiForgeryToken]
         public ActionResult AddUser(UserVM user)
         {
+            if (Utility.UserCode == null || string.IsNullOrEmpty(Utility.UserCode.ToString()))
+            {
+                return RedirectToAction("../../Account/Login");
+            }
             try
             {
                 ViewBag.CompanyList = GetCompanyData(null);
@@ -143,7 +152,8 @@ namespace EInvoice.Areas.Admin.Controllers
                 {
                     iUser.CheckUserCodeExist(user);
 
-                    string token = WebSecurity.CreateUserAndAccount(user.UserCode, "123456",
+                    string password = Membership.GeneratePassword(10, 1);
+                    string token = WebSecurity.CreateUserAndAccount(user.UserCode, password,
                          new
                          {
                              Email = user.Email,
@@ -152,10 +162,10 @@ namespace EInvoice.Areas.Admin.Controllers
                              Gender = user.Gender,
                              Location = user.Location,
                              Type = Models.ModuleEnum.Lx.ToString(),
-                             Password = "123456",
+                             Password = System.Web.Helpers.Crypto.HashPassword(password),
                              IsActive = true,
                              IsEmailVerified = false,
-                             CreatedBy = user.CreatedBy,
+                             CreatedBy = WebSecurity.GetUserId(Utility.UserCode),
                              CreatedDate = DateTime.Now
                          }, true);
 
@@ -172,7 +182,7 @@ namespace EInvoice.Areas.Admin.Controllers
                     string BCC = string.Empty;
                     string Subject = "Your Login details";
                     string Body = System.IO.File.ReadAllText(string.Format("{0}", Server.MapPath("~/Content/EmailTemplate/GeneratePassword.Html"))).Replace("[EMAILID]", user.Email)
-                                .Replace("[TOKEN]", token).Replace("[USERCODE]", user.UserCode).Replace("[SITEURL]", System.Configuration.ConfigurationManager.AppSettings["SiteUrl"]).Replace("[SITENAME]", System.Configuration.ConfigurationManager.AppSettings["SiteName"]);
+                                .Replace("[TOKEN]", token).Replace("[USERCODE]", user.UserCode).Replace("[PASSWORD]", HttpUtility.HtmlEncode(password)).Replace("[SITEURL]", System.Configuration.ConfigurationManager.AppSettings["SiteUrl"]).Replace("[SITENAME]", System.Configuration.ConfigurationManager.AppSettings["SiteName"]);
                     string AttachmentFile = string.Empty;
                     Utility.SendMail(ToEmail, CC, BCC, Subject, Body, AttachmentFile, AttachmentFile, true); 
 
@@ -192,6 +202,10 @@ namespace EInvoice.Areas.Admin.Controllers
 
         public ActionResult GetUser(UserVM user)
         {
+            if (Utility.UserCode == null || string.IsNullOrEmpty(Utility.UserCode.ToString()))
+            {
+                return RedirectToAction("../../Account/Login");
+            }
             JsonResult jsonResult = new JsonResult();
             try
             {
@@ -220,11 +234,17 @@ namespace EInvoice.Areas.Admin.Controllers
             return jsonResult;
         }
 
+        [HttpPost]
+        [ValidateAntiForgeryToken]
         public JsonResult DeleteUser(int userID)
         {
             bool isSuccess = false;
             try
             {
+                if (Utility.UserCode == null || string.IsNullOrEmpty(Utility.UserCode.ToString()))
+                {
+                    return Json(isSuccess);
+                }
                 UserVM user = new UserVM { UserId = userID };
                 isSuccess = iUser.DeleteUser(user);
                 if (isSuccess)
@@ -241,12 +261,17 @@ namespace EInvoice.Areas.Admin.Controllers
                 return Json(isSuccess);
             }
         }
+        [HttpPost]
+        [ValidateAntiForgeryToken]
         public JsonResult ActiveDeactiveUser(UserVM user)
         {
             bool isSuccess = false;
             try
             {
-                
+                if (Utility.UserCode == null || string.IsNullOrEmpty(Utility.UserCode.ToString()))
+                {
+                    return Json(isSuccess);
+                }
                 UserVM delUser = new UserVM();
                 delUser.UserId = user.UserId;
                 delUser.IsActive = user.IsActive;
@@ -265,6 +290,10 @@ namespace EInvoice.Areas.Admin.Controllers
         [ValidateAntiForgeryToken]
         public ActionResult EditUser(UserVM user)
         {
+            if (Utility.UserCode == null || string.IsNullOrEmpty(Utility.UserCode.ToString()))
+            {
+                return RedirectToAction("../../Account/Login");
+            }
             try
             {
                 ViewBag.CompanyList = GetCompanyData(null);
@@ -310,7 +339,7 @@ namespace EInvoice.Areas.Admin.Controllers
                 result = WebSecurity.ChangePassword(Utility.UserCode,user.OldPassword, user.NewPassword);
                 if (result)
                 {
-                    iUser.UpdatePassword(WebSecurity.CurrentUserId, user.NewPassword);
+                    iUser.UpdatePassword(WebSecurity.CurrentUserId, System.Web.Helpers.Crypto.HashPassword(user.NewPassword));
                 }
             }
             catch (Exception ex)
