@@ -29,7 +29,7 @@ namespace EInvoice.Areas.Admin.Controllers
         {
             try
             {
-                if (Utility.UserCode == null || string.IsNullOrEmpty(Utility.UserCode.ToString()))
+                if (string.IsNullOrEmpty(Utility.UserCode))
                 {
                     return RedirectToAction("../../Account/Login");
                 }
@@ -45,7 +45,7 @@ namespace EInvoice.Areas.Admin.Controllers
         [HttpGet]
         public ActionResult EditParameterConfig(int? id)
         {
-            if (Utility.UserCode == null || string.IsNullOrEmpty(Utility.UserCode.ToString()))
+            if (string.IsNullOrEmpty(Utility.UserCode))
             {
                 return RedirectToAction("../../Account/Login");
             }
@@ -54,7 +54,7 @@ namespace EInvoice.Areas.Admin.Controllers
             {
                 if (id != null)
                 {
-                    parameterConfig = iParameterConfig.GetParameterConfig(new ParameterConfigVM { SRID = Convert.ToInt32(id) ,IsPagingRequired = false}).First();
+                    parameterConfig = iParameterConfig.GetParameterConfig(new ParameterConfigVM { SRID = id, IsPagingRequired = false }).First();
                 }
                 else
                 {
@@ -72,7 +72,7 @@ namespace EInvoice.Areas.Admin.Controllers
 
         public ActionResult ParameterConfigIndex()
         {
-            if (Utility.UserCode == null || string.IsNullOrEmpty(Utility.UserCode.ToString()))
+            if (string.IsNullOrEmpty(Utility.UserCode))
             {
                 return RedirectToAction("../../Account/Login");
             }
@@ -91,7 +91,7 @@ namespace EInvoice.Areas.Admin.Controllers
         [ValidateAntiForgeryToken]
         public ActionResult AddParameterConfig(ParameterConfigVM parameterConfig)
         {
-            if (Utility.UserCode == null || string.IsNullOrEmpty(Utility.UserCode.ToString()))
+            if (string.IsNullOrEmpty(Utility.UserCode))
             {
                 return RedirectToAction("../../Account/Login");
             }
@@ -114,7 +114,7 @@ namespace EInvoice.Areas.Admin.Controllers
        
         public ActionResult GetParameterConfig(ParameterConfigVM parameterConfig)
         {
-            if (Utility.UserCode == null || string.IsNullOrEmpty(Utility.UserCode.ToString()))
+            if (string.IsNullOrEmpty(Utility.UserCode))
             {
                 return RedirectToAction("../../Account/Login");
             }
@@ -129,7 +129,7 @@ namespace EInvoice.Areas.Admin.Controllers
                 parameterConfig.OrderBy = Request.Form.GetValues("columns[" + Request.Form.GetValues("order[0][column]").FirstOrDefault() + "][name]").FirstOrDefault();
                 parameterConfig.OrderDirection = Request.Form.GetValues("order[0][dir]")[0];
                 parameterConfig.IsPagingRequired = true;
-                var parameterConfigs = iParameterConfig.GetParameterConfig(parameterConfig).ToList(); ;
+                var parameterConfigs = iParameterConfig.GetParameterConfig(parameterConfig).ToList();
                 jsonResult = Json(new
                 {
                     draw = Convert.ToInt32(Request.Form.GetValues("draw")[0]),
@@ -152,7 +152,7 @@ namespace EInvoice.Areas.Admin.Controllers
             bool isSuccess = false;
             try
             {
-                if (Utility.UserCode == null || string.IsNullOrEmpty(Utility.UserCode.ToString()))
+                if (string.IsNullOrEmpty(Utility.UserCode))
                 {
                     return Json(isSuccess);
                 }
@@ -171,7 +171,7 @@ namespace EInvoice.Areas.Admin.Controllers
         [ValidateAntiForgeryToken]
         public ActionResult EditParameterConfig(ParameterConfigVM parameterConfig)
         {
-            if (Utility.UserCode == null || string.IsNullOrEmpty(Utility.UserCode.ToString()))
+            if (string.IsNullOrEmpty(Utility.UserCode))
             {
                 return RedirectToAction("../../Account/Login");
             }

@@ -33,7 +33,7 @@ namespace EInvoice.Areas.Admin.Controllers
         {
             try
             {
-                if (Utility.UserCode == null || string.IsNullOrEmpty(Utility.UserCode.ToString()))
+                if (string.IsNullOrEmpty(Utility.UserCode))
                 {
                     return RedirectToAction("../../Account/Login");
                 }
@@ -50,7 +50,7 @@ namespace EInvoice.Areas.Admin.Controllers
         [HttpGet]
         public ActionResult EditUser(int? id)
         {
-            if (Utility.UserCode == null || string.IsNullOrEmpty(Utility.UserCode.ToString()))
+            if (string.IsNullOrEmpty(Utility.UserCode))
             {
                 return RedirectToAction("../../Account/Login");
             }
@@ -59,8 +59,8 @@ namespace EInvoice.Areas.Admin.Controllers
             {
                 if (id != null)
                 {
-                    user = iUser.GetUser(new ViewModels.UserVM { UserId = Convert.ToInt32(id),  IsPagingRequired = false }).First();
-                    ViewBag.CompanyList = GetCompanyData(user.CompanyIds.Select(x => new { id = x.ToString() }).Select(x => x.id ).ToArray());
+                    user = iUser.GetUser(new ViewModels.UserVM { UserId = id, IsPagingRequired = false }).First();
+                    ViewBag.CompanyList = GetCompanyData(user.CompanyIds.Select(x => x.ToString()).ToArray());
                 }
                 else
                 {
@@ -78,7 +78,7 @@ namespace EInvoice.Areas.Admin.Controllers
         [HttpGet]
         public ActionResult ProfileSetting()
         {
-            if (Utility.UserCode == null || string.IsNullOrEmpty(Utility.UserCode.ToString()))
+            if (string.IsNullOrEmpty(Utility.UserCode))
             {
                 return RedirectToAction("../../Account/Login");
             }
@@ -98,7 +98,7 @@ namespace EInvoice.Areas.Admin.Controllers
         [ValidateAntiForgeryToken]
         public ActionResult ProfileSetting(UserVM user)
         {
-            if (Utility.UserCode == null || string.IsNullOrEmpty(Utility.UserCode.ToString()))
+            if (string.IsNullOrEmpty(Utility.UserCode))
             {
                 return RedirectToAction("../../Account/Login");
             }
@@ -122,7 +122,7 @@ namespace EInvoice.Areas.Admin.Controllers
 
         public ActionResult UserIndex()
         {
-            if (Utility.UserCode == null || string.IsNullOrEmpty(Utility.UserCode.ToString()))
+            if (string.IsNullOrEmpty(Utility.UserCode))
             {
                 return RedirectToAction("../../Account/Login");
             }
@@ -141,7 +141,7 @@ namespace EInvoice.Areas.Admin.Controllers
         [ValidateAntiForgeryToken]
         public ActionResult AddUser(UserVM user)
         {
-            if (Utility.UserCode == null || string.IsNullOrEmpty(Utility.UserCode.ToString()))
+            if (string.IsNullOrEmpty(Utility.UserCode))
             {
                 return RedirectToAction("../../Account/Login");
             }
@@ -169,9 +169,9 @@ namespace EInvoice.Areas.Admin.Controllers
                              CreatedDate = DateTime.Now
                          }, true);
 
-                    if (!Roles.IsUserInRole(user.UserCode, System.Configuration.ConfigurationManager.AppSettings["UserRole"].ToString()))
+                    if (!Roles.IsUserInRole(user.UserCode, System.Configuration.ConfigurationManager.AppSettings["UserRole"]))
                     {
-                        Roles.AddUserToRole(user.UserCode, System.Configuration.ConfigurationManager.AppSettings["UserRole"].ToString());
+                        Roles.AddUserToRole(user.UserCode, System.Configuration.ConfigurationManager.AppSettings["UserRole"]);
                     }
                     user.UserId = WebSecurity.GetUserId(user.UserCode);
                     user.CreatedBy = WebSecurity.GetUserId(Utility.UserCode);
@@ -181,7 +181,7 @@ namespace EInvoice.Areas.Admin.Controllers
                     string CC = string.Empty;
                     string BCC = string.Empty;
                     string Subject = "Your Login details";
-                    string Body = System.IO.File.ReadAllText(string.Format("{0}", Server.MapPath("~/Content/EmailTemplate/GeneratePassword.Html"))).Replace("[EMAILID]", user.Email)
+                    string Body = System.IO.File.ReadAllText(Server.MapPath("~/Content/EmailTemplate/GeneratePassword.Html")).Replace("[EMAILID]", user.Email)
                                 .Replace("[TOKEN]", token).Replace("[USERCODE]", user.UserCode).Replace("[PASSWORD]", HttpUtility.HtmlEncode(password)).Replace("[SITEURL]", System.Configuration.ConfigurationManager.AppSettings["SiteUrl"]).Replace("[SITENAME]", System.Configuration.ConfigurationManager.AppSettings["SiteName"]);
                     string AttachmentFile = string.Empty;
                     Utility.SendMail(ToEmail, CC, BCC, Subject, Body, AttachmentFile, AttachmentFile, true); 
@@ -202,7 +202,7 @@ namespace EInvoice.Areas.Admin.Controllers
 
         public ActionResult GetUser(UserVM user)
         {
-            if (Utility.UserCode == null || string.IsNullOrEmpty(Utility.UserCode.ToString()))
+            if (string.IsNullOrEmpty(Utility.UserCode))
             {
                 return RedirectToAction("../../Account/Login");
             }
@@ -218,7 +218,7 @@ namespace EInvoice.Areas.Admin.Controllers
                 user.OrderDirection = Request.Form.GetValues("order[0][dir]")[0];
                 user.IsPagingRequired = true;
                 user.UserRoleId = 2; // For only User role
-                var users = iUser.GetUser(user).ToList(); ;
+                var users = iUser.GetUser(user).ToList();
                 jsonResult = Json(new
                 {
                     draw = Convert.ToInt32(Request.Form.GetValues("draw")[0]),
@@ -241,7 +241,7 @@ namespace EInvoice.Areas.Admin.Controllers
             bool isSuccess = false;
             try
             {
-                if (Utility.UserCode == null || string.IsNullOrEmpty(Utility.UserCode.ToString()))
+                if (string.IsNullOrEmpty(Utility.UserCode))
                 {
                     return Json(isSuccess);
                 }
@@ -250,7 +250,7 @@ namespace EInvoice.Areas.Admin.Controllers
                 if (isSuccess)
                 {
                     UserVM deleteUser = iUser.GetUser(new ViewModels.UserVM { UserId = userID, IsPagingRequired = false }).First();
-                    ((WebMatrix.WebData.SimpleMembershipProvider)Membership.Provider).DeleteAccount(deleteUser.UserCode);
+                    ((SimpleMembershipProvider)Membership.Provider).DeleteAccount(deleteUser.UserCode);
                     ((SimpleMembershipProvider)Membership.Provider).DeleteUser(deleteUser.UserCode, true);
                 }
                 return Json(isSuccess);
@@ -268,13 +268,10 @@ namespace EInvoice.Areas.Admin.Controllers
             bool isSuccess = false;
             try
             {
-                if (Utility.UserCode == null || string.IsNullOrEmpty(Utility.UserCode.ToString()))
+                if (string.IsNullOrEmpty(Utility.UserCode))
                 {
                     return Json(isSuccess);
                 }
-                UserVM delUser = new UserVM();
-                delUser.UserId = user.UserId;
-                delUser.IsActive = user.IsActive;
                 isSuccess = iUser.ActiveDeactiveUser(user);
                 return Json(isSuccess);
             }
@@ -290,7 +287,7 @@ namespace EInvoice.Areas.Admin.Controllers
         [ValidateAntiForgeryToken]
         public ActionResult EditUser(UserVM user)
         {
-            if (Utility.UserCode == null || string.IsNullOrEmpty(Utility.UserCode.ToString()))
+            if (string.IsNullOrEmpty(Utility.UserCode))
             {
                 return RedirectToAction("../../Account/Login");
             }
@@ -315,7 +312,7 @@ namespace EInvoice.Areas.Admin.Controllers
 
         public ActionResult ChangePassword()
         {
-            if (Utility.UserCode == null || string.IsNullOrEmpty(Utility.UserCode.ToString()))
+            if (string.IsNullOrEmpty(Utility.UserCode))
             {
                 return RedirectToAction("../../Account/Login");
             }
@@ -357,7 +354,7 @@ namespace EInvoice.Areas.Admin.Controllers
             companyList.ForEach(item =>
             {
                 selectedParty.Add(new SelectListItem { Text = item.Description, Value = item.Company.ToString(),
-                    Selected = (selectedValue != null && selectedValue.Contains(item.Company.ToString())) ? true : false
+                    Selected = selectedValue != null && selectedValue.Contains(item.Company.ToString())
                 });
             });
 
