@@ -1,6 +1,6 @@
 namespace EInvoice.Models
 {
-    public enum InvoiceTypEnum
+    public enum InvoiceTypeEnum
     {
         INV = 1, CRN = 2, DBN = 3
     }
@@ -12,4 +12,4 @@ namespace EInvoice.Models
         SIE = 3,
         SSPS = 4
     }
-};
+}

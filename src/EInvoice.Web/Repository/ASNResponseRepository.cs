@@ -24,8 +24,8 @@ namespace EInvoice.Repository
                 // ToList consumes the full result set before the output parameters are read,
                 // because their values are not available while the reader is open.
                 var result = db.ASNResponseGet(
-                        asnResponse.InvoiceFromDate != null ? Convert.ToDateTime(asnResponse.InvoiceFromDate.ToString()) : asnResponse.InvoiceFromDate,
-                        asnResponse.InvoiceToDate != null ? Convert.ToDateTime(asnResponse.InvoiceToDate.ToString()) : asnResponse.InvoiceToDate,
+                        asnResponse.InvoiceFromDate,
+                        asnResponse.InvoiceToDate,
                         asnResponse.SearchText,
                         asnResponse.OrderBy,
                         asnResponse.OrderDirection,

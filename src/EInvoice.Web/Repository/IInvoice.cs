@@ -35,8 +35,6 @@ namespace EInvoice.Repository
         /// </summary>
         Tuple<tcisli951110, tcisli952110> GetASNDetails(string invoiceNum, DateTime invoiceDate, int companyCode);
         void UpdateASNDetails(tcisli951110 model1, tcisli952110 model2);
-        #region ***NEW***
-
         /// <summary>
         /// Callers that omit countType get 0.
         /// </summary>
@@ -54,7 +52,6 @@ namespace EInvoice.Repository
         /// Unlike the neighbouring members, the invoice date here is passed as a string.
         /// </summary>
         string GenerateASN(string asnRequest, string invoiceNum, string invoiceDate, int companyCode);
-        #endregion
         /// <summary>
         /// Takes the invoice key plus raw bytes and returns a string.
         /// </summary>

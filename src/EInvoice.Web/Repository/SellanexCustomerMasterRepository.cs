@@ -14,7 +14,7 @@ namespace EInvoice.Repository
     public class SellanexCustomerMasterRepository: ISellanexCustomerMaster
     {
         #region Get
-        // <summary>
+        /// <summary>
         /// This method will retrieve all Sellanex Customer master based on the Customer Code in supplied object
         /// </summary>
         /// <param name="sellanexCustomerMaster"></param>
@@ -40,13 +40,13 @@ namespace EInvoice.Repository
                 var totalRecord = new System.Data.Entity.Core.Objects.ObjectParameter("TotalRecord", sellanexCustomerMaster.TotalRecords);
 
                 var sellanexCustomerMasters = eInvoiceEntities.SellanexCustomerMasterGet(sellanexCustomerMaster.CustomerCode, sellanexCustomerMaster.SearchText, sellanexCustomerMaster.OrderBy, sellanexCustomerMaster.OrderDirection, sellanexCustomerMaster.PageNumber, sellanexCustomerMaster.PageSize, totalPageCount, totalRecord, sellanexCustomerMaster.IsPagingRequired).ToList();
-                var modal = new List<SellanexCustomerMasterVM>();
+                var customerMasterList = new List<SellanexCustomerMasterVM>();
                 foreach (var item in sellanexCustomerMasters)
                 {
                     // Every row carries the same page and record totals, so a caller reads them
                     // from any item; an empty result returns an empty list and the totals are
                     // lost.
-                    modal.Add(new SellanexCustomerMasterVM
+                    customerMasterList.Add(new SellanexCustomerMasterVM
                     {
                         Id = item.Id.Value,
                         CustomerCode = item.CustomerCode,
@@ -55,13 +55,13 @@ namespace EInvoice.Repository
                         TotalRecords = Convert.ToInt32(totalRecord.Value)
                     });
                 }
-                return modal;
+                return customerMasterList;
             }
         }
         #endregion
 
-        #region Delete details of Sellanex Cusomer master 
-        // <summary>
+        #region Delete details of Sellanex Customer master 
+        /// <summary>
         /// This method will delete the Sellanex Customer master with the Id in supplied object
         /// </summary>
         /// <param name="sellanexCustomerMaster"></param>
@@ -78,8 +78,8 @@ namespace EInvoice.Repository
         }
         #endregion
 
-        #region Add Sellanex Cusomer master
-        // <summary>
+        #region Add Sellanex Customer master
+        /// <summary>
         /// This method will add Sellanex Customer master 
         /// </summary>
         /// <param name="sellanexCustomerMaster"></param>
@@ -94,7 +94,7 @@ namespace EInvoice.Repository
         }
         #endregion
 
-        #region Update Sellanex Cusomer master
+        #region Update Sellanex Customer master
         /// <summary>
         /// This method will update Sellanex Customer master details
         /// </summary>
