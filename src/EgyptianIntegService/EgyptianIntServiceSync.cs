@@ -77,13 +77,13 @@ namespace EgyptianIntegService
 
                 }
 
-                var dt = DateTime.Now;
+                var now = DateTime.Now;
 
-                bool x = Utility.CompareDateTime(dt, UserInfoobj.SettingInfoList[1].FormInfo.ExportStartTime, UserInfoobj.SettingInfoList[1].FormInfo.ExportEndTime);
+                bool inSyncWindow = Utility.CompareDateTime(now, UserInfoobj.SettingInfoList[1].FormInfo.ExportStartTime, UserInfoobj.SettingInfoList[1].FormInfo.ExportEndTime);
 
                 // A run happens only when it is strictly past due and the current local time is
                 // inside the configured window.
-                if ((dt > dateTime & x))
+                if (now > dateTime && inSyncWindow)
                 {
                     ok = await CallPack(_logger,CurrentPath, ExportFlag, UserInfoobj);
 

@@ -97,7 +97,7 @@ namespace SyrianIntService
                 string baseUrl = companyInformation.Url + "/liveapi/api/Bill/AddFullBill";
                 using (var client = new System.Net.Http.HttpClient())
                 {
-                    StringContent contents = new StringContent(JsonConvert.SerializeObject(billWithDataRespons.Bill).ToString(), Encoding.UTF8, "application/json");
+                    StringContent contents = new StringContent(JsonConvert.SerializeObject(billWithDataRespons.Bill), Encoding.UTF8, "application/json");
                     client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", token);
                     HttpResponseMessage result = await client.PostAsync(baseUrl, contents);
                   
@@ -156,7 +156,7 @@ namespace SyrianIntService
                 LoginInfo loginInfo = new SyrianIntServiceQuery().GetLogInfo(_logger, JsonSettingInfo);
                 using (var clientManager = new System.Net.Http.HttpClient())
                 {
-                    var contents = new StringContent(JsonConvert.SerializeObject(loginInfo).ToString(), Encoding.UTF8, "application/json");
+                    var contents = new StringContent(JsonConvert.SerializeObject(loginInfo), Encoding.UTF8, "application/json");
                     contents.Headers.ContentType = new MediaTypeHeaderValue("application/json");
                     var result = await clientManager.PostAsync(baseUrl, contents);
 

@@ -24,10 +24,9 @@ namespace SyrianIntService
 
         public List<BillWithDataRespons> GetAllBillNotSync(ILogger _logger, JsonSettingInfo JsonSettingInfo)
         {
-            CompanyInformation ci = new CompanyInformation();
             // Called for its side effect on DateStartSync before the procedure runs; the returned
             // object is not used further.
-            ci = GetCompanyInfo(_logger, JsonSettingInfo);
+            GetCompanyInfo(_logger, JsonSettingInfo);
 
             List<BillWithDataRespons> billList = new List<BillWithDataRespons>();
             Guid QRCodeGuid = Guid.Empty;
@@ -56,7 +55,7 @@ namespace SyrianIntService
                         bill.Bill.BillNumber = reader["BillNumber"].ToString();
                         _logger.LogInformation("BillNumber " + bill.Bill.BillNumber);
                         bill.Bill.BillValue = (double)reader["TotalItem"];
-                        bill.Bill.Date = (System.DateTime)reader["TimeIn"];
+                        bill.Bill.Date = (DateTime)reader["TimeIn"];
                         bill.Bill.Currency = reader["ISOCode"].ToString();
                         // Rounds to 10 decimal places, half away from zero, so a value such as
                         // 0.12345678905 becomes 0.1234567891.
@@ -112,8 +111,7 @@ namespace SyrianIntService
                     cm.Parameters.AddWithValue("@SystemFlag", 4);
                     cm.Parameters.AddWithValue("@BillApiResponse", bill.DataBill.data.randomNumber);
                     cm.Parameters.AddWithValue("@Status", 0);
-                    string s = "غير مرسلة";
-                    cm.Parameters.AddWithValue("@StatusResponse", s);
+                    cm.Parameters.AddWithValue("@StatusResponse", "غير مرسلة");
                     cm.ExecuteNonQuery();
                     return true;
                 }
@@ -212,7 +210,6 @@ namespace SyrianIntService
             try
             {
                 string sqlStr = "SELECT * FROM daldatraFileinfo ";
-                DataTable dtData = new DataTable();
                 using (SqlCommand cm = new SqlCommand(sqlStr, connection))
                 {
                     using (SqlDataReader reader = cm.ExecuteReader())
@@ -280,7 +277,6 @@ namespace SyrianIntService
             try
             {
                 string sqlStr = "SELECT * FROM daldatraFileinfo ";
-                DataTable dtData = new DataTable();
                 using (SqlCommand cm = new SqlCommand(sqlStr, connection))
                 {
                     using (SqlDataReader reader = cm.ExecuteReader())

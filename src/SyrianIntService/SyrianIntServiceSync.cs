@@ -81,8 +81,8 @@ namespace SyrianIntService
                 DateTime now = DateTime.Now;
                 // Both conditions must hold: the interval has elapsed and the current time falls
                 // within the configured start and end times.
-                bool check = Utility.CompareDateTime(now, JsonSettingInfo.FormInfo.ExportStartTime, JsonSettingInfo.FormInfo.ExportEndTime);
-                if (now > SuccessTime && check)
+                bool inSyncWindow = Utility.CompareDateTime(now, JsonSettingInfo.FormInfo.ExportStartTime, JsonSettingInfo.FormInfo.ExportEndTime);
+                if (now > SuccessTime && inSyncWindow)
                 {
                     // CallPack catches its own exceptions, so the history write below runs even
                     // when sending fails inside it.
