@@ -152,6 +152,7 @@ namespace EInvoice.Areas.Admin.Controllers
                 {
                     iUser.CheckUserCodeExist(user);
 
+                    user.CreatedBy = WebSecurity.GetUserId(Utility.UserCode);
                     string password = Membership.GeneratePassword(10, 1);
                     string token = WebSecurity.CreateUserAndAccount(user.UserCode, password,
                          new
@@ -165,7 +166,7 @@ namespace EInvoice.Areas.Admin.Controllers
                              Password = System.Web.Helpers.Crypto.HashPassword(password),
                              IsActive = true,
                              IsEmailVerified = false,
-                             CreatedBy = WebSecurity.GetUserId(Utility.UserCode),
+                             CreatedBy = user.CreatedBy,
                              CreatedDate = DateTime.Now
                          }, true);
 
@@ -174,7 +175,6 @@ namespace EInvoice.Areas.Admin.Controllers
                         Roles.AddUserToRole(user.UserCode, System.Configuration.ConfigurationManager.AppSettings["UserRole"]);
                     }
                     user.UserId = WebSecurity.GetUserId(user.UserCode);
-                    user.CreatedBy = WebSecurity.GetUserId(Utility.UserCode);
                     user.CreatedDate = DateTime.Now;
                     iUser.AddUserCompany(Convert.ToInt32(user.UserId), user.CompanyIds);
                     string ToEmail = user.Email;
